@@ -1,0 +1,25 @@
+using System;
+
+namespace Sand.Services.CodeXchange.Client
+{
+    /// <summary>
+    /// EventArgs that packages up a snippet.
+    /// </summary>
+    public class CodeXchangeSnippetEventArgs : EventArgs
+    {
+        /// <summary>
+        /// Fixed at construction and exposed read-only; a null snippet is stored as given.
+        /// </summary>
+        private CodeXchangeService.Snippet _snippet;
+
+        public CodeXchangeSnippetEventArgs(CodeXchangeService.Snippet snippet)
+        {
+            _snippet = snippet;
+        }
+
+        public CodeXchangeService.Snippet Snippet
+        {
+            get { return _snippet; }
+        }
+    }
+}
