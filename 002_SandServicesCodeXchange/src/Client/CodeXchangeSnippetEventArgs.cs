@@ -3,6 +3,11 @@ using System;
 namespace Sand.Services.CodeXchange.Client
 {
     /// <summary>
+    /// Handles CodeXChangeControl.SnippetDownload: the snippet to insert is in the arguments.
+    /// </summary>
+    public delegate void CodeXchangeDownloadSnippetEventHandler(object sender, CodeXchangeSnippetEventArgs e);
+
+    /// <summary>
     /// EventArgs that packages up a snippet.
     /// </summary>
     public class CodeXchangeSnippetEventArgs : EventArgs

@@ -1,0 +1,64 @@
+using System;
+using System.Threading;
+using System.Windows.Forms;
+using Sand.Services.CodeXchange.API.Interfaces;
+
+namespace Sand.Services.CodeXchange.Client
+{
+	/// <summary>
+	/// Login taken from the saved settings or asked for with the LoginForm. The login it holds
+	/// lasts for the whole process, since a new provider is made at every sign-in.
+	/// </summary>
+	public class CustomSecurityProvider : ISecurityProvider
+	{
+		private static string s_UserName = null;
+		private static string s_Password = null;
+
+		public string UserName
+		{
+			get { return s_UserName; }
+		}
+
+		public string Password
+		{
+			get { return s_Password; }
+		}
+
+		public void ClearLoginCache()
+		{
+			s_UserName = null;
+			s_Password = null;
+		}
+
+		public void ConfigureLoginCredentials()
+		{
+			if (s_UserName != null)
+				return;
+
+			string userName = CodeXchangeSettings.UserName;
+			string password = CodeXchangeSettings.Password;
+			if (CodeXchangeSettings.AutoLogin && !string.IsNullOrEmpty(userName) && !string.IsNullOrEmpty(password))
+			{
+				s_UserName = userName;
+				s_Password = password;
+				return;
+			}
+
+			using (LoginForm frmLogin = new LoginForm())
+			{
+				frmLogin.Username            = userName;
+				frmLogin.RememberUser        = !string.IsNullOrEmpty(userName);
+				frmLogin.RememberPassword    = !string.IsNullOrEmpty(password);
+				frmLogin.SignInAutomatically = CodeXchangeSettings.AutoLogin;
+				if (frmLogin.ShowDialog() == DialogResult.OK)
+				{
+					s_UserName = frmLogin.Username;
+					s_Password = frmLogin.Password;
+					CodeXchangeSettings.UserName  = frmLogin.RememberUser ? frmLogin.Username : string.Empty;
+					CodeXchangeSettings.Password  = frmLogin.RememberPassword ? frmLogin.Password : string.Empty;
+					CodeXchangeSettings.AutoLogin = frmLogin.SignInAutomatically;
+				}
+			}
+		}
+	}
+}
