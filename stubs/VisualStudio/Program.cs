@@ -1,0 +1,18 @@
+// Stand-in for Visual Studio (see README): loads the CodeXchange package the way the IDE does.
+using System;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace VisualStudioStandIn
+{
+	public static class Program
+	{
+		[STAThread]
+		public static void Main()
+		{
+			Application.EnableVisualStyles();
+			SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+			Application.Run(new MainForm(typeof(CodeXchange.CodeXchangeVS2010Addin.CodeXchangeVS2010AddinPackage)));
+		}
+	}
+}
