@@ -22,9 +22,19 @@ namespace Sand.Services.CodeXchange.Client.CodeXchangeService
 
 		public SecurityHeader SecurityHeaderValue;
 
+		private static readonly string urlSetting;
+
+		/// <summary>
+		/// The address setting is read before the first proxy is made: under Mono, making one hands
+		/// the configuration over to System.Web, which no longer sees the application's settings.
+		/// </summary>
+		static CodeXchangeService()
+		{
+			urlSetting = System.Configuration.ConfigurationManager.AppSettings["CodeXchangeServiceUrl"];
+		}
+
 		public CodeXchangeService()
 		{
-			string urlSetting = System.Configuration.ConfigurationManager.AppSettings["CodeXchangeServiceUrl"];
 			if ((urlSetting != null))
 			{
 				this.Url = urlSetting;
