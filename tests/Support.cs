@@ -121,9 +121,10 @@ namespace CodeXchange.Tests
 			Answer(caption, f => f.DialogResult = result);
 		}
 
-		public static bool WasShown(string caption, string text)
+		public static void AssertShown(string caption, string text)
 		{
-			lock (Shown) return Shown.Any(s => s.StartsWith(caption + ": ") && s.Contains(text));
+			lock (Shown)
+				Assert.True(Shown.Any(s => s.StartsWith(caption + ": ") && s.Contains(text)), text + " not in: " + string.Join(" | ", Shown));
 		}
 
 		private static void AnswerDialogs()
@@ -141,10 +142,8 @@ namespace CodeXchange.Tests
 					int i = s_Answers.FindIndex(a => a.Key == form.Text);
 					if (i >= 0) { answer = s_Answers[i].Value; s_Answers.RemoveAt(i); }
 				}
-				if (form.InvokeRequired)
-					form.BeginInvoke(answer, form);
-				else
-					answer(form);
+				// Not inside this tick: a dialog that the answer opens needs the timer again.
+				form.BeginInvoke(answer, form);
 			}
 		}
 
@@ -217,6 +216,15 @@ namespace CodeXchange.Tests
 				.PublishSnippet(Guid.NewGuid(), Guid.NewGuid(), summary, code, "en-US", isPrivate, false);
 		}
 
+		/// <summary>
+		/// Fills a text box as typing would, key events included.
+		/// </summary>
+		public void Type(string textBox, string text)
+		{
+			Field<TextBox>(textBox).Text = text;
+			Ui.Raise(Field<TextBox>(textBox), "OnKeyUp", new KeyEventArgs(Keys.End));
+		}
+
 		public string[] MySnippets()
 		{
 			return Field<ListView>("lvMySnippets").Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
@@ -227,7 +235,8 @@ namespace CodeXchange.Tests
 		/// </summary>
 		public void SearchAndSelect(string text)
 		{
-			Field<TextBox>("txtSearch").Text = text;
+			Control.SwithToSearchMode();
+			Type("txtSearch", text);
 			Ui.Raise(Field<TextBox>("txtSearch"), "OnKeyUp", new KeyEventArgs(Keys.Return));
 			ListView results = Field<ListView>("lvSnippets");
 			results.Items[0].Selected = true;
