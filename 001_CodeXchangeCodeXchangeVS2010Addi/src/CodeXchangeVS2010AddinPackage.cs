@@ -278,8 +278,8 @@ namespace CodeXchange.CodeXchangeVS2010Addin
             EnvDTE80.DTE2 visualStudio = GetService(typeof(Microsoft.VisualStudio.Shell.Interop.SDTE)) as EnvDTE80.DTE2;
             IVsUIShell uiShell = GetService(typeof(SVsUIShell)) as IVsUIShell;
 
-            // A read-only document falls through to the else branch below and shows the read-only
-            // message; a missing document shows the no-document message.
+            // A read-only document gets the read-only message; a missing document, or one without
+            // a text selection, gets the no-document message.
             if (visualStudio.ActiveDocument != null)
             {
                 if (!visualStudio.ActiveDocument.ReadOnly)
@@ -328,16 +328,16 @@ namespace CodeXchange.CodeXchangeVS2010Addin
                     }
                     else
                     {
-                        // An empty GUID and result variable are only needed to satisfy the
-                        // ShowMessageBox signature; the result is ignored.
-                        Guid guid = Guid.Empty;
-                        int result = 0;
-                        uiShell.ShowMessageBox(0, ref guid, "CodeXchange", "Could not insert code snippet. The active document is read-only", string.Empty, 0, OLEMSGBUTTON.OLEMSGBUTTON_OK, OLEMSGDEFBUTTON.OLEMSGDEFBUTTON_FIRST, OLEMSGICON.OLEMSGICON_CRITICAL, 0, out result);
+                        ShowNoDocumentOnIDEError();
                     }
                 }
                 else
                 {
-                    ShowNoDocumentOnIDEError();
+                    // An empty GUID and result variable are only needed to satisfy the
+                    // ShowMessageBox signature; the result is ignored.
+                    Guid guid = Guid.Empty;
+                    int result = 0;
+                    uiShell.ShowMessageBox(0, ref guid, "CodeXchange", "Could not insert code snippet. The active document is read-only", string.Empty, 0, OLEMSGBUTTON.OLEMSGBUTTON_OK, OLEMSGDEFBUTTON.OLEMSGDEFBUTTON_FIRST, OLEMSGICON.OLEMSGICON_CRITICAL, 0, out result);
                 }
             }
             else

@@ -171,11 +171,13 @@ namespace VisualStudioStandIn
 
 		#region Editor
 		/// <summary>
-		/// The open document's view, seen by the text manager; none when no document is open.
+		/// The open document's view, seen by the text manager; none when no document is open, or
+		/// when the view must have the focus and the tool window has it.
 		/// </summary>
 		private object GetActiveView(object[] a)
 		{
-			a[2] = !DocumentOpen ? null : new Members {
+			bool mustHaveFocus = (int)a[0] != 0;
+			a[2] = !DocumentOpen || (mustHaveFocus && m_ToolWindowParent.ContainsFocus) ? null : new Members {
 				{ "GetSelectedText", x => { x[0] = Document.SelectedText; return 0; } } }.Fake<IVsTextView>();
 			return 0;
 		}
