@@ -73,8 +73,10 @@ namespace CodeXchange.Tests
 			Ui.Run(() =>
 			{
 				ToolWindow.SaveLogin(string.Empty, string.Empty);
+				int loginThread = 0;
 				Ui.Answer("CodeXchange Login", f =>
 				{
+					loginThread = Thread.CurrentThread.ManagedThreadId;
 					LoginForm login = (LoginForm)f;
 					Assert.False(login.RememberUser);
 					login.Username = "bob";
@@ -86,6 +88,7 @@ namespace CodeXchange.Tests
 				{
 					window.Click("btnConnection");
 					window.WaitConnected(1);
+					Assert.Equal(Thread.CurrentThread.ManagedThreadId, loginThread);
 					Assert.Equal("bob", CodeXchangeSettings.UserName);
 					Assert.Equal(string.Empty, CodeXchangeSettings.Password);
 					Assert.False(CodeXchangeSettings.AutoLogin);

@@ -53,6 +53,7 @@ namespace CodeXchange.Tests
 		private static Control s_Invoker;
 		private static readonly List<KeyValuePair<string, Action<Form>>> s_Answers = new List<KeyValuePair<string, Action<Form>>>();
 		private static readonly HashSet<Form> s_Seen = new HashSet<Form>();
+		private static readonly List<Exception> s_Errors = new List<Exception>();
 		/// <summary>"caption: text" of every dialog shown since the test began.</summary>
 		public static readonly List<string> Shown = new List<string>();
 
@@ -84,11 +85,12 @@ namespace CodeXchange.Tests
 		/// </summary>
 		public static void Run(Action body)
 		{
-			lock (Shown) { Shown.Clear(); s_Answers.Clear(); }
+			lock (Shown) { Shown.Clear(); s_Answers.Clear(); s_Errors.Clear(); }
 			if (s_Invoker == null)
 				Start();
 			Exception error = null;
 			s_Invoker.Invoke(new Action(() => { try { body(); } catch (Exception e) { error = e; } }));
+			lock (Shown) error = s_Errors.FirstOrDefault() ?? error;
 			if (error != null)
 				ExceptionDispatchInfo.Capture(error).Throw();
 		}
@@ -142,8 +144,13 @@ namespace CodeXchange.Tests
 					int i = s_Answers.FindIndex(a => a.Key == form.Text);
 					if (i >= 0) { answer = s_Answers[i].Value; s_Answers.RemoveAt(i); }
 				}
-				// Not inside this tick: a dialog that the answer opens needs the timer again.
-				form.BeginInvoke(answer, form);
+				// Not inside this tick: a dialog that the answer opens needs the timer again. A
+				// failed assertion in the answer closes the dialog and fails the test.
+				form.BeginInvoke(new Action(() =>
+				{
+					try { answer(form); }
+					catch (Exception e) { lock (Shown) s_Errors.Add(e); form.DialogResult = DialogResult.Cancel; }
+				}));
 			}
 		}
 

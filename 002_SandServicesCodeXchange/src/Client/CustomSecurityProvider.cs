@@ -13,6 +13,11 @@ namespace Sand.Services.CodeXchange.Client
 	{
 		private static string s_UserName = null;
 		private static string s_Password = null;
+		/// <summary>
+		/// The thread that made the provider (the UI thread) owns the login window: under Mono a
+		/// window shown from the sign-in's worker thread crashes the X11 driver.
+		/// </summary>
+		private readonly SynchronizationContext m_Context = SynchronizationContext.Current;
 
 		public string UserName
 		{
@@ -44,6 +49,14 @@ namespace Sand.Services.CodeXchange.Client
 				return;
 			}
 
+			if (m_Context != null && SynchronizationContext.Current != m_Context)
+				m_Context.Send(state => AskForLogin(userName, password), null);
+			else
+				AskForLogin(userName, password);
+		}
+
+		private void AskForLogin(string userName, string password)
+		{
 			using (LoginForm frmLogin = new LoginForm())
 			{
 				frmLogin.Username            = userName;
