@@ -12,6 +12,8 @@ namespace VisualStudioStandIn
 		{
 			Application.EnableVisualStyles();
 			SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+			// As the IDE does, an add-in's failure is reported and the IDE goes on.
+			Application.ThreadException += (s, e) => MessageBox.Show(e.Exception.Message, "Visual Studio", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			Application.Run(new MainForm(typeof(CodeXchange.CodeXchangeVS2010Addin.CodeXchangeVS2010AddinPackage)));
 		}
 	}

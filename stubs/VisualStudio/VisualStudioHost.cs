@@ -194,11 +194,15 @@ namespace VisualStudioStandIn
 				{ "get_UndoContext", a => undoContext } }.Fake<DTE2>();
 		}
 
+		/// <summary>
+		/// The selection's end is taken from the selected text: Mono's TextBox overcounts
+		/// SelectionLength when the selection ends with the text's last line break.
+		/// </summary>
 		private Document CreateDocument()
 		{
 			TextSelection selection = new Members {
 				{ "get_TopPoint", a => CreatePoint(Document.SelectionStart) },
-				{ "get_BottomPoint", a => CreatePoint(Document.SelectionStart + Document.SelectionLength) } }.Fake<TextSelection>();
+				{ "get_BottomPoint", a => CreatePoint(Document.SelectionStart + Document.SelectedText.Length) } }.Fake<TextSelection>();
 			return new Members {
 				{ "get_ReadOnly", a => DocumentReadOnly },
 				{ "get_Selection", a => selection } }.Fake<Document>();
