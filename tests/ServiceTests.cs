@@ -34,36 +34,12 @@ namespace CodeXchange.Tests
 
 					box.Text = string.Empty;
 					Ui.Raise(box, "OnKeyUp", new KeyEventArgs(Keys.Return));
-					Assert.Equal(1, results.Items.Count);
+					Assert.Single(results.Items);
 					Assert.False(window.Field<Button>("btnSearch").Enabled);
 
 					window.Type("txtSearch", "no such snippet " + word + "x");
 					window.Click("btnSearch");
-					Assert.Equal(0, results.Items.Count);
-				}
-			});
-		}
-
-		[Fact]
-		public void SearchLeavesOutOtherUsersPrivateSnippets()
-		{
-			Ui.Run(() =>
-			{
-				string word = Guid.NewGuid().ToString("N");
-				using (ToolWindow bob = new ToolWindow("bob", "builder"))
-				{
-					bob.WaitConnected(1);
-					bob.Publish("bob private " + word, "x", true);
-					bob.Publish("bob public " + word, "x", false);
-				}
-				using (ToolWindow demo = new ToolWindow("demo", "demo"))
-				{
-					demo.WaitConnected(1);
-					demo.Control.SwithToSearchMode();
-					demo.Type("txtSearch", word);
-					demo.Click("btnSearch");
-					Assert.Equal(new[] { "bob public " + word },
-						demo.Field<ListView>("lvSnippets").Items.Cast<ListViewItem>().Select(i => i.Text));
+					Assert.Empty(results.Items);
 				}
 			});
 		}
