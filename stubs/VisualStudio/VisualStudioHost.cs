@@ -50,7 +50,7 @@ namespace VisualStudioStandIn
 			JoinableTaskContext = new JoinableTaskContext();
 
 			m_Services[typeof(SVsActivityLog).GUID] = new Members {
-				{ "LogEntry", a => 0 }, { "LogEntryGuid", a => 0 } }.Fake<IVsActivityLog>();
+				{ "LogEntry", a => 0 } }.Fake<IVsActivityLog>();
 			m_Services[typeof(SVsTaskSchedulerService).GUID] = new Members {
 				{ "GetAsyncTaskContext", a => JoinableTaskContext } }.Fake<IVsTaskSchedulerService>(typeof(IVsTaskSchedulerService2));
 			m_Services[typeof(SVsUIShell).GUID] = new Members {
@@ -128,8 +128,6 @@ namespace VisualStudioStandIn
 			a[9] = new Members {
 				{ "Show", x => ShowToolWindow(pane, caption) },
 				{ "SetProperty", x => 0 },
-				{ "GetProperty", x => { x[1] = null; return 0; } },
-				{ "SetGuidProperty", x => 0 },
 				{ "Advise", x => { x[1] = 1u; return 0; } } }.Fake<IVsWindowFrame>(typeof(IVsWindowFrame2));
 			return 0;
 		}
