@@ -113,6 +113,21 @@ namespace CodeXchange.Tests
 					Assert.Equal("builder", CodeXchangeSettings.Password);
 					Assert.True(CodeXchangeSettings.AutoLogin);
 				}
+
+				Ui.Answer("CodeXchange Login", f =>
+				{
+					LoginForm login = (LoginForm)f;
+					Assert.True(login.RememberPassword);
+					Assert.Equal("builder", login.Password);
+					f.DialogResult = DialogResult.OK;
+				});
+				using (ToolWindow window = new ToolWindow(string.Empty, string.Empty))
+				{
+					CodeXchangeSettings.UserName = "bob";
+					CodeXchangeSettings.Password = "builder";
+					window.Click("btnConnection");
+					window.WaitConnected(1);
+				}
 			});
 		}
 

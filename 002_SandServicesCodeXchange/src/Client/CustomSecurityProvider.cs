@@ -60,6 +60,7 @@ namespace Sand.Services.CodeXchange.Client
 			using (LoginForm frmLogin = new LoginForm())
 			{
 				frmLogin.Username            = userName;
+				frmLogin.Password            = password;
 				frmLogin.RememberUser        = !string.IsNullOrEmpty(userName);
 				frmLogin.RememberPassword    = !string.IsNullOrEmpty(password);
 				frmLogin.SignInAutomatically = CodeXchangeSettings.AutoLogin;
