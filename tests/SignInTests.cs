@@ -178,6 +178,8 @@ namespace CodeXchange.Tests
 				Assert.True(proxy.BypassProxyOnLocal);
 				Assert.Equal(new[] { "intranet\\.example", "10\\..*" }, proxy.BypassList);
 				Assert.Equal("proxyuser", proxy.Credentials.GetCredential(service, "Basic").UserName);
+				Assert.Equal("proxypass", proxy.Credentials.GetCredential(service, "Basic").Password);
+				Assert.NotEqual("proxypass", Registry.LocalMachine.OpenSubKey("SOFTWARE\\CodeXchange").GetValue("CODEXCHANGE_PROXYPASSWORD"));
 				Assert.True(proxy.IsBypassed(new Uri("http://intranet.example/")));
 				Assert.False(proxy.IsBypassed(new Uri("http://www.snippet-portal.example/")));
 

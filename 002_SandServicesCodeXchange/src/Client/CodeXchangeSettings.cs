@@ -247,13 +247,23 @@ namespace Sand.Services.CodeXchange.Client
 
 		public static string ProxyPassword
 		{
+			// Always kept encrypted, whatever UserInformationEncrypted says.
 			get
 			{
-				return Read ( "CodeXchange_ProxyPassword" );
+				string p = Read ( "CodeXchange_ProxyPassword" );
+				try
+				{
+					return DataProtection.Decrypt ( p, DataProtection.Store.User );
+				}
+				catch
+				{
+					// Saved in clear text before it was encrypted; the next save encrypts it.
+					return p;
+				}
 			}
 			set
 			{
-				Write ( "CodeXchange_ProxyPassword", value.ToString() );
+				Write ( "CodeXchange_ProxyPassword", DataProtection.Encrypt ( value.ToString(), DataProtection.Store.User ) );
 			}
 		}
 
@@ -309,6 +319,10 @@ namespace Sand.Services.CodeXchange.Client
 					ShowErrorMessage(e, "Reading registry " + KeyName.ToUpper());
 					return null;
 				}
+				finally
+				{
+					sk1.Close();
+				}
 			}
 		}
 
@@ -325,9 +339,9 @@ namespace Sand.Services.CodeXchange.Client
 				// I have to use CreateSubKey
 				// (create or open it if already exits), 
 				// 'cause OpenSubKey open a subKey as read-only
-				RegistryKey sk1 = rk.CreateSubKey(subKey);
-				// Save the value
-				sk1.SetValue(KeyName.ToUpper(), Value);
+				using (RegistryKey sk1 = rk.CreateSubKey(subKey))
+					// Save the value
+					sk1.SetValue(KeyName.ToUpper(), Value);
 
 				return true;
 			}
