@@ -224,7 +224,6 @@ namespace CodeXchange.Tests
 				{
 					CodeXchangeSettings.UserName = "alice";
 					CodeXchangeSettings.Password = "wonderland";
-					RegistryKey key = Registry.LocalMachine.OpenSubKey("SOFTWARE\\CodeXchange");
 					foreach (bool encrypt in new[] { true, false })
 					{
 						Ui.Answer("CodeXchange Configuration", f =>
@@ -233,8 +232,10 @@ namespace CodeXchange.Tests
 							Ui.Field<Button>(f, "btnOK").PerformClick();
 						});
 						window.Click("btnConfiguration");
+						// Read at once: under Mono, closing any key on this path empties the keys
+						// still open on it.
+						Assert.Equal(!encrypt, "alice".Equals(Registry.LocalMachine.OpenSubKey("SOFTWARE\\CodeXchange").GetValue("CODEXCHANGE_USERNAME")));
 						Assert.Equal(encrypt, CodeXchangeSettings.UserInformationEncrypted);
-						Assert.Equal(!encrypt, "alice".Equals(key.GetValue("CODEXCHANGE_USERNAME")));
 						Assert.Equal("alice", CodeXchangeSettings.UserName);
 						Assert.Equal("wonderland", CodeXchangeSettings.Password);
 					}
@@ -255,6 +256,13 @@ namespace CodeXchange.Tests
 					Assert.Contains("A new CodeXchange client, version 1.1.0.0, is available", text.Text);
 					whatsNew.ClientVersion = typeof(CodeXChangeControl).Assembly.GetName().Version;
 					Assert.Contains("is up to date", text.Text);
+
+					ExplorerGroup group = Ui.Field<ExplorerGroup>(whatsNew, "grpUpdates");
+					group.Expanded = true;
+					group.Expanded = false;
+					group.Expanded = false;
+					group.Expanded = true;
+					Assert.Equal(72, group.Height);
 				}
 			});
 		}

@@ -18,7 +18,7 @@ namespace Sand.Services.CodeXchange.Client.Controls
         private EventHandler m_ExpandedChanged;
 
         /// <summary>
-        /// Full height, captured only when collapsing and restored on expand.
+        /// Full height, captured only when collapsing and restored on expand; 0 until then.
         /// </summary>
         private int m_PanelHeight;
         private bool m_Expanded = true;
@@ -137,11 +137,15 @@ namespace Sand.Services.CodeXchange.Client.Controls
         private void ChangeExpansionDisplay()
         {
             // If the panel is expanded then set the height to the
-            // original panel height - else remember the height and
-            // shrink the panel to its title
+            // original panel height, once one was remembered - else, unless
+            // it is already collapsed, remember the height and shrink the
+            // panel to its title
             if (m_Expanded)
-                Height = m_PanelHeight;
-            else
+            {
+                if (m_PanelHeight > 0)
+                    Height = m_PanelHeight;
+            }
+            else if (Height != TitleLabel.Height)
             {
                 m_PanelHeight = Height;
                 Height = TitleLabel.Height;
@@ -286,6 +290,8 @@ namespace Sand.Services.CodeXchange.Client.Controls
                 graphics.DrawLine(lightPen, x, y, x + rec.Width, y);
                 graphics.DrawLine(darkPen, x + rec.Width, y, x + rec.Width, y + rec.Height);
                 graphics.DrawLine(darkPen, x + rec.Width, y + rec.Height, x, y + rec.Height);
+                lightPen.Dispose();
+                darkPen.Dispose();
             }
         }
         #endregion
