@@ -117,6 +117,13 @@ namespace CodeXchange.Tests
 					window.WaitConnected(3);
 					Ui.AssertShown("CodeXchange Addin", "Your snippet has been removed");
 					Assert.DoesNotContain(summary, window.MySnippets());
+
+					window.Publish(summary, "x", false);
+					window.Click("btnRefresh");
+					window.WaitConnected(4);
+					Guid id = mine.Items.Cast<SnippetListViewItem>().First(i => i.Text == summary).Snippet.ID;
+					Ui.Answer("CodeXchange Addin", DialogResult.No);
+					Assert.True(window.Field<CodeXchangeServiceLayer>("CodeXchangeService").RemoveSnippet(id));
 				}
 			});
 		}

@@ -135,7 +135,10 @@ namespace Sand.Services.CodeXchange.API
 		{
 			// RunWorkerCompleted runs on the thread that started the worker when it has a
 			// synchronization context, such as a Windows Forms UI thread, so OnConnect handlers
-			// can touch controls there.
+			// can touch controls there. A failure outside BeginProcessing's own catches, such as a
+			// missing provider, is reported here.
+			if(e.Error != null)
+				MessageBox.Show(e.Error.Message, WebServiceExceptions.IV_EXCEPTION_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			FireOnServiceConnect();
 		}
 		#region BkggroundWorker event handlers
@@ -304,8 +307,7 @@ namespace Sand.Services.CodeXchange.API
 			return new Comment[0];
 		}
 		/// <summary>
-		/// Returns false on every path, including a successful removal, so the result cannot tell
-		/// success from failure.
+		/// Returns true when the server confirms the removal, false on every other path.
 		/// </summary>
 		public bool RemoveSnippet(Guid snippetID)
 		{
@@ -327,6 +329,7 @@ namespace Sand.Services.CodeXchange.API
 						//if the front end has wired the EventHandler
 						FireOnRefreshMySnippetsRequest();
 					}
+					return true;
 				}
 			}
 			catch(System.Net.WebException)
@@ -432,6 +435,7 @@ namespace Sand.Services.CodeXchange.API
 		/// </summary>
 		private void BeginProcessing()
 		{
+			CheckProviders();
 			// With no internet connection nothing is attempted and serviceInfo stays null, yet
 			// OnConnect still fires.
 			if(ConnectionProvider.HasInternetConnection)
