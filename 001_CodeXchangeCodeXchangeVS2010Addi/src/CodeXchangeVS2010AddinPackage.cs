@@ -322,7 +322,9 @@ namespace CodeXchange.CodeXchangeVS2010Addin
                             catch (Exception ex)
                             {
                                 // Any failure during insertion is reported to the user instead of
-                                // reaching the shell.
+                                // reaching the shell, and the undo context is not left open.
+                                if (visualStudio.UndoContext.IsOpen)
+                                    visualStudio.UndoContext.Close();
                                 System.Windows.Forms.MessageBox.Show("Could not insert code snippet .The error message was : " + ex.Message.ToString(), "CodeXchange Addin", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                             }
                     }

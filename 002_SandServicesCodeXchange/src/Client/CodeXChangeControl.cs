@@ -250,7 +250,7 @@ namespace Sand.Services.CodeXchange.Client
 
 		private void btnConfiguration_Click(object sender, EventArgs e)
 		{
-			new SettingsForm().ShowDialog();
+			ShowSettings();
 		}
 
 		private void btnSearch_Click(object sender, EventArgs e)

@@ -261,8 +261,8 @@ namespace Sand.Services.CodeXchange.Client
 
 		private void lbComments_DoubleClick(object sender, System.EventArgs e)
 		{
-			// Index 0 is excluded as well as -1, so double-clicking the first comment opens
-			// nothing.
+			// Index 0 is the list's header row, not a comment, so it is excluded as well as -1;
+			// the first comment is at index 1.
 			if (lbComments.SelectedIndex > 0)
 			{
 				// The as-cast gives null for items that are not Comment objects, and the check

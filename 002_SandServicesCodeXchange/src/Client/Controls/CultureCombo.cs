@@ -20,6 +20,7 @@ namespace Sand.Services.CodeXchange.Client.Controls
 			// entries with an empty or two-letter Name.
 			CultureInfo[] cultures = System.Globalization.CultureInfo.GetCultures(CultureTypes.AllCultures);
 
+			this.Items.Clear();
 			foreach (CultureInfo culture in cultures)
 			{
 				this.Items.Add(new CultureLookup(culture));

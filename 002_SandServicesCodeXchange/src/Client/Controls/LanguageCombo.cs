@@ -18,9 +18,9 @@ namespace Sand.Services.CodeXchange.Client.Controls
 			// ServiceInfo must be set and its Languages non-null, otherwise this throws.
 			Language[]  Languages = this.ServiceInfo.Languages;
 
+			this.Items.Clear();
 			foreach (Language lang in Languages)
 			{
-                // Items are added without clearing, so binding twice lists every language twice.
                 this.Items.Add(new LanguageLookup(lang));
 			}
 

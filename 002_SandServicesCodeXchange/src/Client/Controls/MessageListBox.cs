@@ -186,6 +186,20 @@ namespace Sand.Services.CodeXchange.Client.Controls
 				base.WndProc (ref m);
 		}
 
+		protected override void Dispose(bool disposing)
+		{
+			if(disposing)
+			{
+				m_fontHeader.Dispose();
+				m_format.Dispose();
+				if(m_graphics != null)
+					m_graphics.Dispose();
+				if(m_bmpItem != null)
+					m_bmpItem.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+
 		protected override void OnResize(EventArgs e)
 		{
 			base.OnResize (e);
@@ -197,7 +211,7 @@ namespace Sand.Services.CodeXchange.Client.Controls
 		{
 			public const int Buffer = 4;
 			public const int RightBuffer = 120;
-			public const int DrawRightSideWidth = 210;
+			public const int DrawRightSideWidth = 360;
 		}
 	}
 }

@@ -36,6 +36,7 @@ namespace Sand.Services.CodeXchange.Client.Controls
 
 		public override void DataBind ()
 		{
+			Items.Clear ();
 			foreach ( CodeXchangeService.Platform platform in ServiceInfo.Platforms )
 				Items.Add ( new PlatformLookup ( platform ) );
 			
