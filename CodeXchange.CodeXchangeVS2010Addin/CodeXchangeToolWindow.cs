@@ -43,7 +43,7 @@ namespace CodeXchange.CodeXchangeVS2010Addin
         {
             // The shell hosts whatever this returns; the same control instance is exposed through
             // the CodeXchange property.
-            get { return (IWin32Window)_control; }
+            get { return _control; }
         }
 
         /// <summary>

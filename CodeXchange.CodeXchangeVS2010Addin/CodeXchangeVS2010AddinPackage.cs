@@ -98,14 +98,13 @@ namespace CodeXchange.CodeXchangeVS2010Addin
                     // The window is shown before switching mode so the search view is visible to
                     // the user.
                     ShowToolWindow();
-                    this.toolwndCodeXchange.CodeXchange.SwithToSearchMode();
+                    this.toolwndCodeXchange.CodeXchange.SwitchToSearchMode();
                 }
             }
         }
 
         private void ChangeCallback(object sender, EventArgs e)
         {
-            OleMenuCommand menuCommand = sender as OleMenuCommand;
         }
 
         /// <summary>
@@ -258,7 +257,7 @@ namespace CodeXchange.CodeXchangeVS2010Addin
                 TBXITEMINFO[] info = new TBXITEMINFO[1];
                 OleDataObject data = new OleDataObject();
                 info[0].bstrText = snippet.Summary;
-                info[0].dwFlags = 2u;
+                info[0].dwFlags = (uint)__TBXITEMINFOFLAGS.TBXIF_DONTPERSIST;
                 // The snippet code is stored as plain text data, so dragging the item into an
                 // editor pastes the code.
                 data.SetText(snippet.Code, TextDataFormat.Text);
@@ -290,7 +289,6 @@ namespace CodeXchange.CodeXchangeVS2010Addin
 
                             try
                             {
-                                bool insertedCode = false;
                                 // Only one undo context can be open at a time, so any open one is
                                 // closed first before opening this insertion's context.
                                 if (visualStudio.UndoContext.IsOpen)
@@ -299,7 +297,6 @@ namespace CodeXchange.CodeXchangeVS2010Addin
                                 // Wrapping the insert and reformat in one undo context lets a
                                 // single undo remove the whole snippet.
                                 visualStudio.UndoContext.Open("Snippet inserted from CodeXchange", true);
-                                insertedCode = true;
                                 EnvDTE.EditPoint top = sel.TopPoint.CreateEditPoint();
                                 EnvDTE.EditPoint bottom = sel.BottomPoint.CreateEditPoint();
                                 // Inserting at the selection's bottom point keeps any selected
@@ -314,10 +311,7 @@ namespace CodeXchange.CodeXchangeVS2010Addin
                                 top.EndOfDocument();
                                 bottom.SmartFormat(top);
 
-                                if (insertedCode)
-                                {
-                                    visualStudio.UndoContext.Close();                  
-                                }
+                                visualStudio.UndoContext.Close();
                             }
                             catch (Exception ex)
                             {
@@ -325,7 +319,7 @@ namespace CodeXchange.CodeXchangeVS2010Addin
                                 // reaching the shell, and the undo context is not left open.
                                 if (visualStudio.UndoContext.IsOpen)
                                     visualStudio.UndoContext.Close();
-                                System.Windows.Forms.MessageBox.Show("Could not insert code snippet .The error message was : " + ex.Message.ToString(), "CodeXchange Addin", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                                System.Windows.Forms.MessageBox.Show("Could not insert code snippet .The error message was : " + ex.Message, "CodeXchange Addin", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                             }
                     }
                     else
