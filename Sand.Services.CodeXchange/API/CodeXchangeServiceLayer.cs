@@ -141,7 +141,7 @@ namespace Sand.Services.CodeXchange.API
 				MessageBox.Show(e.Error.Message, WebServiceExceptions.IV_EXCEPTION_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			FireOnServiceConnect();
 		}
-		#region BkggroundWorker event handlers
+		#region BackgroundWorker event handlers
 		private void bgThread_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
 		{
 			BeginProcessing();
@@ -181,7 +181,7 @@ namespace Sand.Services.CodeXchange.API
 			}
 			catch(System.Exception e)
 			{
-				MessageBox.Show("Can't get snippet. The message was :" + e.Message.ToString(), 
+				MessageBox.Show("Can't get snippet. The message was :" + e.Message, 
 					"CodeXchange Addin", MessageBoxButtons.OK, MessageBoxIcon.Information );
 			}
 			return null;
@@ -205,7 +205,7 @@ namespace Sand.Services.CodeXchange.API
 			}
 			catch(System.Exception e)
 			{
-				MessageBox.Show("Your shared snippets list could not be retrieved. The message was :" + e.Message.ToString(), 
+				MessageBox.Show("Your shared snippets list could not be retrieved. The message was :" + e.Message, 
 					"CodeXchange Addin", MessageBoxButtons.OK, MessageBoxIcon.Information );
 			}
 			// An empty array, not null, lets callers bind or loop without a null check after a
@@ -231,7 +231,7 @@ namespace Sand.Services.CodeXchange.API
 			}
 			catch(System.Exception e)
 			{
-				MessageBox.Show("Search Error." + "The message was :" + e.Message.ToString(), 
+				MessageBox.Show("Search Error." + "The message was :" + e.Message, 
 					"CodeXchange Addin", MessageBoxButtons.OK, MessageBoxIcon.Information );
 			}
 			return new Snippet[0];
@@ -254,7 +254,7 @@ namespace Sand.Services.CodeXchange.API
 			}
 			catch(System.Exception e)
 			{
-				MessageBox.Show("The snippet vote has not been cast ." + "The message was :" + e.Message.ToString(), 
+				MessageBox.Show("The snippet vote has not been cast ." + "The message was :" + e.Message, 
 					"CodeXchange Addin", MessageBoxButtons.OK, MessageBoxIcon.Information );
 			}
 		}
@@ -278,7 +278,7 @@ namespace Sand.Services.CodeXchange.API
 			}
 			catch(System.Exception e)
 			{
-				MessageBox.Show("Your comment could not be posted ." + "The message was :" + e.Message.ToString(), 
+				MessageBox.Show("Your comment could not be posted ." + "The message was :" + e.Message, 
 					"CodeXchange Addin", MessageBoxButtons.OK, MessageBoxIcon.Information );
 			}
 		}
@@ -301,7 +301,7 @@ namespace Sand.Services.CodeXchange.API
 			}
 			catch(System.Exception e)
 			{
-				MessageBox.Show("Could not get Snippet commands. The message was :" + e.Message.ToString(), 
+				MessageBox.Show("Could not get Snippet commands. The message was :" + e.Message, 
 					"CodeXchange Addin", MessageBoxButtons.OK, MessageBoxIcon.Information );
 			}
 			return new Comment[0];
@@ -339,7 +339,7 @@ namespace Sand.Services.CodeXchange.API
 			}
 			catch(System.Exception e)
 			{
-				MessageBox.Show("The snippet could not be removed." + "The message was :" + e.Message.ToString(), 
+				MessageBox.Show("The snippet could not be removed." + "The message was :" + e.Message, 
 					"CodeXchange Addin", MessageBoxButtons.OK, MessageBoxIcon.Information );
 			}
 			return false;
@@ -366,7 +366,7 @@ namespace Sand.Services.CodeXchange.API
 			}
 			catch(System.Exception e)
 			{
-				MessageBox.Show("The snippet could not be uploaded ." + "The message was :" + e.Message.ToString(), 
+				MessageBox.Show("The snippet could not be uploaded ." + "The message was :" + e.Message, 
 					"CodeXchange Addin", MessageBoxButtons.OK, MessageBoxIcon.Information );
 			}
 
@@ -412,7 +412,7 @@ namespace Sand.Services.CodeXchange.API
             }
             catch (System.Exception e)
             {
-                MessageBox.Show("The snippet could not be updated. The message was :" + e.Message.ToString(),
+                MessageBox.Show("The snippet could not be updated. The message was :" + e.Message,
                     "CodeXchange Addin", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             return false;
@@ -460,7 +460,7 @@ namespace Sand.Services.CodeXchange.API
 				}
 				catch(System.Exception e)
 				{
-					MessageBox.Show(e.Message + " " + e.StackTrace.ToString(), WebServiceExceptions.IV_EXCEPTION_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
+					MessageBox.Show(e.Message + " " + e.StackTrace, WebServiceExceptions.IV_EXCEPTION_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
 
 				}
 			}
