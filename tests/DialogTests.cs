@@ -169,7 +169,7 @@ namespace CodeXchange.Tests
 					Assert.Empty(Ui.Shown);
 
 					CodeXchangeSettings.PreviewCode = true;
-					window.Control.SwithToMySnippets();
+					window.Control.SwitchToMySnippets();
 					window.Click("btnRefresh");
 					window.WaitConnected(2);
 					SelectMine(window, "Download " + word);

@@ -9,7 +9,7 @@ using Xunit;
 namespace CodeXchange.Tests
 {
 	/// <summary>
-	/// The tool window's jobs against the stand-in web service.
+	/// The tool window's snippet commands against the stand-in web service.
 	/// </summary>
 	[Collection("Client")]
 	public class ServiceTests
@@ -24,7 +24,7 @@ namespace CodeXchange.Tests
 					window.WaitConnected(1);
 					string word = Guid.NewGuid().ToString("N");
 					window.Publish("Search summary", "// marker " + word.ToUpper(), false);
-					window.Control.SwithToSearchMode();
+					window.Control.SwitchToSearchMode();
 					TextBox box = window.Field<TextBox>("txtSearch");
 					ListView results = window.Field<ListView>("lvSnippets");
 

@@ -241,7 +241,7 @@ namespace CodeXchange.Tests
 		/// </summary>
 		public void SearchAndSelect(string text)
 		{
-			Control.SwithToSearchMode();
+			Control.SwitchToSearchMode();
 			Type("txtSearch", text);
 			Ui.Raise(Field<TextBox>("txtSearch"), "OnKeyUp", new KeyEventArgs(Keys.Return));
 			ListView results = Field<ListView>("lvSnippets");

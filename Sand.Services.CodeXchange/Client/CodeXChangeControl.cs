@@ -58,13 +58,13 @@ namespace Sand.Services.CodeXchange.Client
 		{
 			InitializeComponent();
 			// The three panels are laid out at fixed design-time positions and only docked to Fill
-			// here. This must happen before SwithToMySnippets, which shows exactly one of them.
+			// here. This must happen before SwitchToMySnippets, which shows exactly one of them.
 			pnlSearch.Dock = DockStyle.Fill;
 			pnlFrontPage.Dock = DockStyle.Fill;
 			pnlWhatsNew.Dock = DockStyle.Fill;
 			// This runs after InitializeComponent because it needs paneMySnippets and the panels
 			// to exist. It leaves only pnlFrontPage visible.
-			SwithToMySnippets();
+			SwitchToMySnippets();
 			// With AutoLogin on, login starts inside the constructor, before the control is
 			// parented or shown.
 			if(CodeXchangeSettings.AutoLogin)
@@ -188,13 +188,13 @@ namespace Sand.Services.CodeXchange.Client
 
 		#region Public Methods
 
-		public void SwithToSearchMode()
+		public void SwitchToSearchMode()
 		{
 			ActionPanel_OnClick(paneSearch, EventArgs.Empty);
 			txtSearch.Focus();
 		}
 
-		public void SwithToMySnippets()
+		public void SwitchToMySnippets()
 		{
 			ActionPanel_OnClick(paneMySnippets, EventArgs.Empty);
 			btnAddSnippet.Focus();
@@ -648,8 +648,7 @@ namespace Sand.Services.CodeXchange.Client
 
 		protected override void OnResize(EventArgs e)
 		{
-			// ItemsPerPage is used as a 10-pixel gap between stacked controls, not as a count.
-			int ItemsPerPage = 10;
+			int spaceBetweenControls = 10;
 			int spaceForTabs = 45;
 			int listControlWidth = this.Width-30;
 			// Layout is suspended around base.OnResize so the manual Top and Height changes below
@@ -664,16 +663,16 @@ namespace Sand.Services.CodeXchange.Client
 				// gbServiceStatus.Top is then 72 + 267 + 10 = 349, and lbStatus.Top is 349 + 80 +
 				// 10 = 439.
 				lvMySnippets.Height    = this.Height - lvMySnippets.Top - 160 - spaceForTabs ;
-				gbServiceStatus.Top    = lvMySnippets.Top + lvMySnippets.Height + ItemsPerPage;
-				lbStatus.Top           = gbServiceStatus.Top + gbServiceStatus.Height + ItemsPerPage;
+				gbServiceStatus.Top    = lvMySnippets.Top + lvMySnippets.Height + spaceBetweenControls;
+				lbStatus.Top           = gbServiceStatus.Top + gbServiceStatus.Height + spaceBetweenControls;
 
 				// At Height 544 and lvSnippets.Top 120, the list height is 544 - 120 - 80 - 45 =
 				// 299. The action buttons then sit at 120 + 299 + 10 = 429.
 				lvSnippets.Height      = this.Height - lvSnippets.Top - 80 - spaceForTabs;
-				btnDownload.Top        = lvSnippets.Top + lvSnippets.Height + ItemsPerPage;
-				btnRate.Top            = lvSnippets.Top + lvSnippets.Height + ItemsPerPage;
-				btnComment.Top         = lvSnippets.Top + lvSnippets.Height + ItemsPerPage;
-				btnPreview.Top         = lvSnippets.Top + lvSnippets.Height + ItemsPerPage;
+				btnDownload.Top        = lvSnippets.Top + lvSnippets.Height + spaceBetweenControls;
+				btnRate.Top            = lvSnippets.Top + lvSnippets.Height + spaceBetweenControls;
+				btnComment.Top         = lvSnippets.Top + lvSnippets.Height + spaceBetweenControls;
+				btnPreview.Top         = lvSnippets.Top + lvSnippets.Height + spaceBetweenControls;
 
 			}
 			// Check for a minimum width

@@ -22,7 +22,7 @@ namespace Sand.Services.CodeXchange.Client.Controls
         /// </summary>
         private int m_PanelHeight;
         private bool m_Expanded = true;
-        private bool m_MosueIsOverTitle = false;
+        private bool m_MouseIsOverTitle = false;
         private string m_Title = String.Empty;
         private Bitmap m_Icon = null;
 
@@ -67,21 +67,21 @@ namespace Sand.Services.CodeXchange.Client.Controls
         private void CollapsiblePanel_MouseLeave(object sender, EventArgs e)
         {
             TitleLabel.Cursor = Cursors.Default;
-            m_MosueIsOverTitle = false;
+            m_MouseIsOverTitle = false;
             TitleLabel.Refresh();
         }
 
         private void TitleLabel_MouseLeave(object sender, EventArgs e)
         {
             TitleLabel.Cursor = Cursors.Default;
-            m_MosueIsOverTitle = false;
+            m_MouseIsOverTitle = false;
             TitleLabel.Refresh();
         }
 
         private void TitleLabel_MouseEnter(object sender, EventArgs e)
         {
             TitleLabel.Cursor = Cursors.Hand;
-            m_MosueIsOverTitle = true;
+            m_MouseIsOverTitle = true;
             TitleLabel.Refresh();
         }
 
@@ -226,7 +226,7 @@ namespace Sand.Services.CodeXchange.Client.Controls
 
             // Changing BackColor invalidates the label, so the hover colour shows on the next
             // paint; assigning the same colour again does not.
-            if (m_MosueIsOverTitle)
+            if (m_MouseIsOverTitle)
             {
                 TitleLabel.BackColor = SystemColors.ActiveCaption;
             }
@@ -276,7 +276,7 @@ namespace Sand.Services.CodeXchange.Client.Controls
         {
             // Raised 18 by 16 box around the chevrons, drawn only while hovered: light top and
             // left edges, dark bottom and right edges.
-            if (m_MosueIsOverTitle)
+            if (m_MouseIsOverTitle)
             {
                 Rectangle bounds = TitleLabel.Bounds;
                 int x = bounds.Right - CHEVRON_X_PADDING;
