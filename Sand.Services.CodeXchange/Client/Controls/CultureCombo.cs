@@ -68,7 +68,7 @@ namespace Sand.Services.CodeXchange.Client.Controls
 
 			public override string ToString()
 			{
-                return _culture.DisplayName.ToString();
+                return _culture.DisplayName;
 			}
 		}
 	}

@@ -127,7 +127,7 @@ namespace Sand.Services.CodeXchange.Client.Controls
 
 		private void DrawHeader(Graphics g, int width, int height)
 		{
-			g.DrawString("Subject/Comment", m_fontHeader, SystemBrushes.ControlText, 4, height - m_fontHeader.Height - Consts.Buffer);
+			g.DrawString("Subject/Comment", m_fontHeader, SystemBrushes.ControlText, Consts.Buffer, height - m_fontHeader.Height - Consts.Buffer);
 			
 			// Below this width the date and user columns would overlap the subject, so they are
 			// left out.
