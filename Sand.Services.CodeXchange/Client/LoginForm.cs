@@ -18,8 +18,8 @@ namespace Sand.Services.CodeXchange.Client
 		private System.Windows.Forms.Label		lbCreateAccount;
 		private System.Windows.Forms.LinkLabel	lnkGetOne;
 		private System.Windows.Forms.PictureBox	ptLoginBanner;
-		private System.Windows.Forms.CheckBox	chkRemeberMe;
-		private System.Windows.Forms.CheckBox	chkRemeberPassword;
+		private System.Windows.Forms.CheckBox	chkRememberMe;
+		private System.Windows.Forms.CheckBox	chkRememberPassword;
 		private System.Windows.Forms.CheckBox	chkSignInAutomatically;
 		/// <summary>
 		/// Required designer variable.
@@ -61,11 +61,11 @@ namespace Sand.Services.CodeXchange.Client
 		{
 			get
 			{
-				return chkRemeberMe.Checked;
+				return chkRememberMe.Checked;
 			}
 			set
 			{
-				chkRemeberMe.Checked = value;
+				chkRememberMe.Checked = value;
 			}
 		}
 
@@ -73,11 +73,11 @@ namespace Sand.Services.CodeXchange.Client
 		{
 			get
 			{
-				return chkRemeberPassword.Checked;
+				return chkRememberPassword.Checked;
 			}
 			set
 			{
-				chkRemeberPassword.Checked = value;
+				chkRememberPassword.Checked = value;
 			}
 		}
 
@@ -127,8 +127,8 @@ namespace Sand.Services.CodeXchange.Client
 			this.btnCancel = new System.Windows.Forms.Button();
 			this.lbCreateAccount = new System.Windows.Forms.Label();
 			this.lnkGetOne = new System.Windows.Forms.LinkLabel();
-			this.chkRemeberMe = new System.Windows.Forms.CheckBox();
-			this.chkRemeberPassword = new System.Windows.Forms.CheckBox();
+			this.chkRememberMe = new System.Windows.Forms.CheckBox();
+			this.chkRememberPassword = new System.Windows.Forms.CheckBox();
 			this.chkSignInAutomatically = new System.Windows.Forms.CheckBox();
 			this.SuspendLayout();
 			// 
@@ -227,23 +227,23 @@ namespace Sand.Services.CodeXchange.Client
 			this.lnkGetOne.Text = "Get one now.";
 			this.lnkGetOne.Click += new System.EventHandler(this.lnkGetOne_Click);
 			// 
-			// chkRemeberMe
+			// chkRememberMe
 			// 
-			this.chkRemeberMe.Location = new System.Drawing.Point(104, 171);
-			this.chkRemeberMe.Name = "chkRemeberMe";
-			this.chkRemeberMe.Size = new System.Drawing.Size(94, 17);
-			this.chkRemeberMe.TabIndex = 12;
-			this.chkRemeberMe.Text = "&Remember me";
-			this.chkRemeberMe.CheckedChanged += new System.EventHandler(this.chkRemeberMe_CheckedChanged);
+			this.chkRememberMe.Location = new System.Drawing.Point(104, 171);
+			this.chkRememberMe.Name = "chkRememberMe";
+			this.chkRememberMe.Size = new System.Drawing.Size(94, 17);
+			this.chkRememberMe.TabIndex = 12;
+			this.chkRememberMe.Text = "&Remember me";
+			this.chkRememberMe.CheckedChanged += new System.EventHandler(this.chkRememberMe_CheckedChanged);
 			// 
-			// chkRemeberPassword
+			// chkRememberPassword
 			// 
-			this.chkRemeberPassword.Location = new System.Drawing.Point(104, 194);
-			this.chkRemeberPassword.Name = "chkRemeberPassword";
-			this.chkRemeberPassword.Size = new System.Drawing.Size(143, 17);
-			this.chkRemeberPassword.TabIndex = 13;
-			this.chkRemeberPassword.Text = "R&emember my password";
-			this.chkRemeberPassword.CheckedChanged += new System.EventHandler(this.chkRemeberPassword_CheckedChanged);
+			this.chkRememberPassword.Location = new System.Drawing.Point(104, 194);
+			this.chkRememberPassword.Name = "chkRememberPassword";
+			this.chkRememberPassword.Size = new System.Drawing.Size(143, 17);
+			this.chkRememberPassword.TabIndex = 13;
+			this.chkRememberPassword.Text = "R&emember my password";
+			this.chkRememberPassword.CheckedChanged += new System.EventHandler(this.chkRememberPassword_CheckedChanged);
 			// 
 			// chkSignInAutomatically
 			// 
@@ -259,8 +259,8 @@ namespace Sand.Services.CodeXchange.Client
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 14);
 			this.ClientSize = new System.Drawing.Size(314, 334);
 			this.Controls.Add(this.chkSignInAutomatically);
-			this.Controls.Add(this.chkRemeberPassword);
-			this.Controls.Add(this.chkRemeberMe);
+			this.Controls.Add(this.chkRememberPassword);
+			this.Controls.Add(this.chkRememberMe);
 			this.Controls.Add(this.lnkGetOne);
 			this.Controls.Add(this.lbCreateAccount);
 			this.Controls.Add(this.btnCancel);
@@ -302,12 +302,12 @@ namespace Sand.Services.CodeXchange.Client
             System.Diagnostics.Process.Start("http://www.snippet-portal.example/PasswordReminder.aspx");
 		}
 
-		private void chkRemeberMe_CheckedChanged(object sender, System.EventArgs e)
+		private void chkRememberMe_CheckedChanged(object sender, System.EventArgs e)
 		{
 			UpdateUIControls();
 		}
 
-		private void chkRemeberPassword_CheckedChanged(object sender, System.EventArgs e)
+		private void chkRememberPassword_CheckedChanged(object sender, System.EventArgs e)
 		{
 			UpdateUIControls();
 		}
@@ -325,15 +325,15 @@ namespace Sand.Services.CodeXchange.Client
 		private void UpdateUIControls()
 		{
 			// Clearing Remember me also clears both dependent boxes.
-			if (!chkRemeberMe.Checked)
+			if (!chkRememberMe.Checked)
 			{
-				chkRemeberPassword.Checked = false;
+				chkRememberPassword.Checked = false;
 				chkSignInAutomatically.Checked = false;
 			}
 
 			// Checked after the first block, so automatic sign-in is cleared whether the user or
 			// the password box was unchecked.
-			if (!chkRemeberPassword.Checked )
+			if (!chkRememberPassword.Checked )
 			{
 				chkSignInAutomatically.Checked = false;
 			}

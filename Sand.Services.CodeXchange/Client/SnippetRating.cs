@@ -24,7 +24,7 @@ namespace Sand.Services.CodeXchange.Client
 		private System.ComponentModel.Container components = null;
 
 		/// <summary>
-		/// Creates an instance for SnippetRate that sets up all the local member variables.
+		/// Creates an instance for SnippetRating that sets up all the local member variables.
 		/// </summary>
 		public SnippetRating()
 		{

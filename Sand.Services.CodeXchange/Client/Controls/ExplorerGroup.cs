@@ -64,7 +64,7 @@ namespace Sand.Services.CodeXchange.Client.Controls
                 Expanded = !Expanded;
         }
 
-        private void CollapsiblePanel_MouseLeave(object sender, EventArgs e)
+        private void ExplorerGroup_MouseLeave(object sender, EventArgs e)
         {
             TitleLabel.Cursor = Cursors.Default;
             m_MouseIsOverTitle = false;
@@ -319,10 +319,10 @@ namespace Sand.Services.CodeXchange.Client.Controls
             this.TitleLabel.MouseUp += new System.Windows.Forms.MouseEventHandler(this.TitleLabel_MouseUp);
             this.TitleLabel.MouseLeave += new System.EventHandler(this.TitleLabel_MouseLeave);
             //
-            // CollapsiblePanel
+            // ExplorerGroup
             //
             this.Controls.Add(this.TitleLabel);
-            this.MouseLeave += new System.EventHandler(this.CollapsiblePanel_MouseLeave);
+            this.MouseLeave += new System.EventHandler(this.ExplorerGroup_MouseLeave);
             this.ResumeLayout(false);
         }
         protected override void Dispose(bool disposing)
